@@ -95,6 +95,9 @@ public static class Scenes
 		purchase.purchaseDialogAnim = dialog.AddComponent<GEAnim>();
 		Make("black2").AddComponent<UISprite>();
 		Fill(trophies, weapons, purchase, menu, missions);
+		// Inspector state: the fifth tick has no slot on screen, and the play button reads PLAY.
+		trophies.tick4.enabled = false;
+		weapons.playButtonText.text = "PLAY";
 	}
 
 	static void Level()
