@@ -17,6 +17,8 @@ public class AdsController : MonoBehaviour {
 	}
 	public void WatchAdsClicked()
 	{
+		if(Advertisement.isReady("defaultZone"))
+			Advertisement.Show("defaultZone", new ShowOptions { resultCallback = result => {Debug.Log(result.ToString());}});
 	}
 
 }

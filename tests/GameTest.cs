@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.CompilerServices;
@@ -45,6 +46,11 @@ public abstract class GameTest
 				rerun.Invoke(null, null);
 			}
 		}
+	}
+
+	protected static T Find<T>()
+	{
+		return Engine.components.OfType<T>().First();
 	}
 
 	protected string Start(params string[] commands)

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -35,7 +36,7 @@ namespace UnityEngine
 				Debug.LogError("Scene '" + name + "' couldn't be loaded");
 				return;
 			}
-			foreach (GameObject o in objects)
+			foreach (Object o in objects.Concat<Object>(components))
 			{
 				o.destroyed = true;
 			}
