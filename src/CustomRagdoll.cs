@@ -126,8 +126,8 @@ public class CustomRagdoll : MonoBehaviour
 			onlyOnceShot = false;
 		}
 
-		// Exact zero test: death is missed if the damage handler lets health go below zero.
-		if(this.damageScript.CurrentHealth == 0 && !IsRagdoll())
+		// Death is health at or below zero: the damage handler lets health go below zero.
+		if(this.damageScript.CurrentHealth <= 0 && !IsRagdoll())
 		{
 			// Death and headshot branches run the same steps; keep them in step. IsRagdoll goes
 			// true in SetRagdoll, so each runs once.

@@ -254,9 +254,11 @@ public class GameController : MonoBehaviour
 
 	void  Update () 
 	{
-		// Runs every frame after timeout, reloading the scene each time until it changes.
+		// A time-out is a loss. Runs every frame after timeout, reloading the scene each time until
+		// it changes.
 		if(AgentSpawn.sceneTime >= MissionParameters.missionTime)
 		{
+			result = 0;
 			UnityEngine.Application.LoadLevel("Result");
 		}
 		// Ten rounds resets the warning. Two rounds gives a grey warning once, one round re-arms

@@ -65,12 +65,11 @@ public class OptionsController : MonoBehaviour {
 		}
 		else
 		{
-			// With no saved value the slider shows 0.5 but the defaults are used unscaled, while a
-			// saved 5 would halve them.
+			// With no saved value the slider shows 0.5 and scales the defaults as SaveChanges does.
 			slider.value = 0.5f;
 			
-			touchLookpad.RotationSensitivity.x = defaultSensitivityX;
-			touchLookpad.RotationSensitivity.y = defaultSensitivityY;
+			touchLookpad.RotationSensitivity.x = defaultSensitivityX*slider.value;
+			touchLookpad.RotationSensitivity.y = defaultSensitivityY*slider.value;
 			
 		}
 	}
@@ -126,6 +125,7 @@ public class OptionsController : MonoBehaviour {
 						
 		yield return new WaitForSeconds(0.01f);
 		optionsAnim.MoveOut(eGUIMove.SelfAndChildren);
+		restartAnim.MoveOut(eGUIMove.SelfAndChildren);
 		menuAnim.MoveOut(eGUIMove.SelfAndChildren);
 		
 	}

@@ -61,15 +61,23 @@ public abstract class GameTest
 
 	protected string Do(params string[] commands)
 	{
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
+		return Output(() =>
 		{
 			foreach (string command in commands)
 			{
 				Host.Execute(command);
 			}
+		});
+	}
+
+	protected static string Output(Action action)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			action();
 		}
 		finally
 		{

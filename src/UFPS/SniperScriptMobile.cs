@@ -64,7 +64,7 @@ namespace UFPS
 				if(m_Player.Zoom.Active)
 				{
 					SniperCrosshairUI.SetActiveRecursively(true);
-					DefaultCrosshairUI.SetActive(true);
+					DefaultCrosshairUI.SetActive(false);
 					// Shake is turned off while scoped so the narrow view stays steady.
 					m_camera.ShakeSpeed = 0;
 					m_camera.RenderingFieldOfView = FieldOfViewSetting;

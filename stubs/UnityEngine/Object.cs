@@ -177,7 +177,10 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			Engine.components.Add(c);
-			Engine.AwakeTree(this);
+			if (c is MonoBehaviour)
+			{
+				Engine.AwakeTree(this);
+			}
 			return c;
 		}
 
