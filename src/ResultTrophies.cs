@@ -165,8 +165,8 @@ public class ResultTrophies : MonoBehaviour
 			elementBehind = trophySetBehind.transform.GetChild(j);
 			StartCoroutine(MoveInElementAv(element, elementBehind));
 		}
-		// With all children won, j equals childCount here and GetChild throws.
-		if (j == wonTNumber)
+		// With all children won, j equals childCount here and no slot is left for particles.
+		if (j == wonTNumber && j < trophySet.transform.childCount)
 		{
 			element = trophySet.transform.GetChild(j);
 			StartCoroutine(GrayParticleShow(element));
