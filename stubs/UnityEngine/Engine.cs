@@ -139,11 +139,7 @@ namespace UnityEngine
 			}
 			try
 			{
-				object result = method.Invoke(target, null);
-				if (result is IEnumerator routine && target is MonoBehaviour m)
-				{
-					m.StartCoroutine(routine);
-				}
+				method.Invoke(target, null);
 			}
 			catch (TargetInvocationException e)
 			{

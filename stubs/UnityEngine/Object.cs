@@ -31,7 +31,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject source = original as GameObject ?? ((Component)original).gameObject;
+			GameObject source = (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			Engine.deferAwake++;
 			GameObject copy = Clone(source, map);
@@ -46,7 +46,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.eulerAngles = rotation.euler;
 			Engine.AwakeTree(copy);
-			return original is GameObject ? copy : map[original];
+			return copy;
 		}
 
 		static GameObject Clone(GameObject source, Dictionary<Object, Object> map)
