@@ -87,8 +87,7 @@ public static class Host
 	{
 		string[] path = args[0].Split('.');
 		Type type = TypeNamed(path[0]);
-		MemberInfo first = Member(type, path[1]);
-		Assign(IsStatic(first) ? null : Find(type), type, path, 1, args[1]);
+		Assign(Owner(type, path[1]), type, path, 1, args[1]);
 	}
 
 	/// <summary>
@@ -148,7 +147,7 @@ public static class Host
 		{
 			string[] path = what.Split('.');
 			Type type = TypeNamed(path[0]);
-			object value = IsStatic(Member(type, path[1])) ? null : Find(type);
+			object value = Owner(type, path[1]);
 			for (int i = 1; i < path.Length; i++)
 			{
 				if (value == null && i > 1)
@@ -163,14 +162,13 @@ public static class Host
 		Console.WriteLine("scene " + Engine.sceneName);
 		foreach (Component c in Engine.components.Where(c => c.gameObject.activeInHierarchy))
 		{
-			string colour = c is UILabel || c is UISprite ? Colour(c is UILabel label ? label.color : ((UISprite)c).color) : "";
 			if (c is UILabel l && l.enabled)
 			{
-				Console.WriteLine("label " + c.name + ": " + l.text.Replace("\n", "|") + colour);
+				Console.WriteLine("label " + c.name + ": " + l.text.Replace("\n", "|") + Colour(l.color));
 			}
 			if (c is UISprite s && s.enabled)
 			{
-				Console.WriteLine("sprite " + c.name + colour);
+				Console.WriteLine("sprite " + c.name + Colour(s.color));
 			}
 			if (c is UISlider slider && slider.alpha > 0)
 			{
@@ -231,9 +229,14 @@ public static class Host
 		throw new HostError("unknown member: " + type.Name + "." + name);
 	}
 
-	static bool IsStatic(MemberInfo member)
+	/// <summary>
+	/// The object that holds the named member: none for a static, else the type's component.
+	/// </summary>
+	static object Owner(Type type, string name)
 	{
-		return member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetGetMethod(true).IsStatic;
+		MemberInfo member = Member(type, name);
+		bool isStatic = member is FieldInfo f ? f.IsStatic : ((PropertyInfo)member).GetGetMethod(true).IsStatic;
+		return isStatic ? null : Find(type);
 	}
 
 	static Type TypeOf(MemberInfo member)
