@@ -56,6 +56,7 @@ public class GameController : MonoBehaviour
     {
 		zoomed = false;
 		escaped = 0;
+		result = 0;
 		m_Player = mobilePlayer.GetComponent<vp_FPPlayerEventHandler>(); 
 		reloadOnlyOnce = true;
 		//Get the HUD information. 
@@ -254,11 +255,9 @@ public class GameController : MonoBehaviour
 
 	void  Update () 
 	{
-		// A time-out is a loss. Runs every frame after timeout, reloading the scene each time until
-		// it changes.
+		// Runs every frame after timeout, reloading the scene each time until it changes.
 		if(AgentSpawn.sceneTime >= MissionParameters.missionTime)
 		{
-			result = 0;
 			UnityEngine.Application.LoadLevel("Result");
 		}
 		// Ten rounds resets the warning. Two rounds gives a grey warning once, one round re-arms

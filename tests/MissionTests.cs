@@ -5,8 +5,14 @@ public class MissionTests : GameTest
 {
 	string Play(int env, int mission, params string[] then)
 	{
-		Start("wait 3.1", "click MenuController.SelectMissionButton", "wait 0.1", "set MissionSelector.envSelected " + env, "click MissionSelector.SelectMission " + mission, "click MenuController.ContinueButton", "wait 0.1", "click MenuController.ContinueButton", "click MenuController.GotoLoadScreen", "wait 3.1");
+		Start("wait 3.1");
+		Do(Choose(env, mission));
 		return Do(then);
+	}
+
+	static string[] Choose(int env, int mission)
+	{
+		return new[] { "click MenuController.SelectMissionButton", "wait 0.1", "set MissionSelector.envSelected " + env, "click MissionSelector.SelectMission " + mission, "click MenuController.ContinueButton", "wait 0.1", "click MenuController.ContinueButton", "click MenuController.GotoLoadScreen", "wait 3.1" };
 	}
 
 	[Fact]
@@ -26,7 +32,10 @@ public class MissionTests : GameTest
 	public void LastSetGoneWithGoalsUnmetIsLost()
 	{
 		Billing.paid.Add("all");
-		Play(0, 4);
+		Play(0, 0, "shoot Tricer head 1", "wait 3.2", "click ResultScreenController.Missions", "click ResultScreenController.GotoLoadScreen", "wait 3.1");
+		Assert.Equal(1, GameController.result);
+		Do(Choose(0, 4));
+		Assert.Equal("Forest", Engine.sceneName);
 		foreach (string tag in new[] { "Tricer", "Parasaur", "Spinosaur", "Pterosaur", "Raptor", "Tricer", "Parasaur", "Spinosaur", "Pterosaur", "Raptor" })
 		{
 			Do("shoot " + tag + " body 100", "wait 0.02");
@@ -45,6 +54,14 @@ public class MissionTests : GameTest
 		Assert.Equal("Desert", Engine.sceneName);
 		Assert.Contains("label result: Mission Lost", Do("wait 300.1", "show"));
 		Assert.Equal(0, PlayerPrefs.GetInt("mB0_completed"));
+	}
+
+	[Fact]
+	public void GoalMetJustBeforeTimeOutIsWon()
+	{
+		Play(0, 0, "set MissionParameters.missionTime 2", "shoot Tricer head 10");
+		Assert.Contains("label result: Mission Won", Do("wait 2.5", "show"));
+		Assert.Equal(1, PlayerPrefs.GetInt("mA0_completed"));
 	}
 
 	[Fact]
