@@ -95,8 +95,7 @@ public static class Scenes
 		purchase.purchaseDialogAnim = dialog.AddComponent<GEAnim>();
 		Make("black2").AddComponent<UISprite>();
 		Fill(trophies, weapons, purchase, menu, missions);
-		// Inspector state: the fifth tick has no slot on screen, and the play button reads PLAY.
-		trophies.tick4.enabled = false;
+		// Inspector state: the play button reads PLAY.
 		weapons.playButtonText.text = "PLAY";
 	}
 

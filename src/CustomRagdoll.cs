@@ -49,7 +49,7 @@ public class CustomRagdoll : MonoBehaviour
 		audioWalkSoundOnce = false;
 		audioRunSoundOnce =false;
 		// Indexes used later: 0 death cry, 1 hit cry, 2 and 3 looping sounds stopped on death.
-		// Death code needs at least four sources; only index 2 is checked at start.
+		// Index 2 loops from the start when there are three or more; index 3 is stopped when present.
 		dinoSounds = this.gameObject.GetComponents<AudioSource>();
 		gameController = (GameObject.FindGameObjectWithTag("GameController")).GetComponent<GameController>();
 		agentSpawn = gameController.gameObject.GetComponent<AgentSpawn>();
@@ -78,7 +78,7 @@ public class CustomRagdoll : MonoBehaviour
 				headDamageScript = t.GetComponent<vp_DamageHandler>();
 			}
 		}
-		if(dinoSounds.Length == 3)
+		if(dinoSounds.Length >= 3)
 		{
 			dinoSounds[2].Play();
 		}
@@ -146,7 +146,10 @@ public class CustomRagdoll : MonoBehaviour
 			healthBar.alpha = 0;
 			SetRagdoll (gameObject.transform);
 			dinoSounds[2].Stop();
-			dinoSounds[3].Stop();
+			if(dinoSounds.Length > 3)
+			{
+				dinoSounds[3].Stop();
+			}
 			UpdateKills();
 			gameController.CheckKilled();
 		}
@@ -174,7 +177,10 @@ public class CustomRagdoll : MonoBehaviour
 			healthBar.alpha = 0;
 			SetRagdoll (gameObject.transform);
 			dinoSounds[2].Stop();
-			dinoSounds[3].Stop();
+			if(dinoSounds.Length > 3)
+			{
+				dinoSounds[3].Stop();
+			}
 			UpdateKills();
 			gameController.CheckKilled();
 		}

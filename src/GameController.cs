@@ -171,7 +171,7 @@ public class GameController : MonoBehaviour
 	{
 		if(zoomed)
 		{
-			zoomInOther.Play();
+			zoomOut.Play();
 			Debug.Log("unzooming");
 			zoomed = false;
 		}

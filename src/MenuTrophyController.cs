@@ -68,6 +68,9 @@ public class MenuTrophyController : MonoBehaviour {
 				if(c==3){
 					tick3.enabled=true;
 				}
+				if(c==4){
+					tick4.enabled=true;
+				}
 				
 			}
 			
@@ -155,6 +158,7 @@ public class MenuTrophyController : MonoBehaviour {
 		tick1.enabled=false;
 		tick2.enabled=false;
 		tick3.enabled=false;
+		tick4.enabled=false;
 		m0T1avail.enabled=false;
 		m0T2avail.enabled=false;
 		m0T3avail.enabled=false;

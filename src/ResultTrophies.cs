@@ -81,19 +81,22 @@ public class ResultTrophies : MonoBehaviour
 		trophySet3Avail.SetActiveRecursively(false);
 		trophySet3Avail.SetActive(true);
 		i = 0;
-		// trophyActive must be 1, 2 or 3; any other value leaves trophySetBehind null and the next
-		// call throws.
+		// trophyActive must be 1, 2 or 3; any other value leaves both sets null and the next call
+		// throws.
 		if (MenuTrophyController.trophyActive == 1)
 		{
 			trophySetBehind = trophySet1UnAvail;
+			trophySet = trophySet1Avail;
 		}
 		if (MenuTrophyController.trophyActive == 2)
 		{
 			trophySetBehind = trophySet2UnAvail;
+			trophySet = trophySet2Avail;
 		}
 		if (MenuTrophyController.trophyActive == 3)
 		{
 			trophySetBehind = trophySet3UnAvail;
+			trophySet = trophySet3Avail;
 		}
 		showUnavailable(i);
 	}
@@ -207,8 +210,6 @@ public class ResultTrophies : MonoBehaviour
 	
 	public void RemoveTrophies()
 	{
-		// trophySet is set only once the unavailable sequence has finished, so calling this
-		// earlier passes a null.
 		StartCoroutine(RemoveElements(trophySet.GetComponent<GEAnim>(), trophySetBehind.GetComponent<GEAnim>()));
 	}
 	

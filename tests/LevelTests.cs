@@ -70,7 +70,7 @@ public class LevelTests : GameTest
 		Assert.Contains("= True", Do("show UICrossHairOverride.m_ShowCrosshair"));
 		Do("look tree");
 		Assert.Equal(new Vector3(2f, 2f, 2f), Find<UFPS.UICrossHairOverride>().transform.localScale);
-		Assert.Contains("= enemyCrosshair", Do("show Renderer.material.mainTexture"));
+		Assert.Contains("= tree", Do("show Renderer.material.mainTexture"));
 		Do("look -", "set vp_FPPlayerEventHandler.Zoom.Active true", "look tree");
 		Assert.Contains("= False", Do("show UICrossHairOverride.m_ShowCrosshair"));
 	}

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -81,7 +82,8 @@ public class MissionTests : GameTest
 		Assert.True(Find<GameController>().zoomInSniper.isPlaying);
 		Assert.False(Find<GameController>().zoomInOther.isPlaying);
 		Do("click GameController.ZoomButton");
-		Assert.True(Find<GameController>().zoomInOther.isPlaying);
+		Assert.True(Find<GameController>().zoomOut.isPlaying);
+		Assert.False(Find<GameController>().zoomInOther.isPlaying);
 		Assert.Contains("reloaded: 10 rounds", Do("shoot Raptor body 1"));
 	}
 
@@ -103,6 +105,19 @@ public class MissionTests : GameTest
 		Assert.Equal(new[] { 1, 0 }, Find<AgentSpawn>().spawnedNet);
 		Do("shoot Tricer body 100", "wait 0.02");
 		Assert.Equal(new[] { 0, 5 }, Find<AgentSpawn>().spawnedNet);
+	}
+
+	[Fact]
+	public void AnimalLoopsItsSoundAndDiesWithThreeOrFourSources()
+	{
+		Play(0, 0);
+		Assert.True(Engine.components.OfType<CustomRagdoll>().First(r => r.gameObject.activeInHierarchy).dinoSounds[2].isPlaying);
+		Object.Destroy(Engine.objects.First(o => o.name == "spawnSet1").transform.GetChild(0).GetComponent<AudioSource>());
+		foreach (string tag in new[] { "Parasaur", "Spinosaur", "Pterosaur", "Raptor", "Tricer", "Tricer" })
+		{
+			Do("shoot " + tag + " body 100", "wait 0.02");
+		}
+		Assert.Equal(2, MissionParameters.dinosKilled[0]);
 	}
 
 	[Fact]

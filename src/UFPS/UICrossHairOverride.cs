@@ -52,7 +52,7 @@ namespace UFPS
 					// visibility stays as it was.
 					if (!Manager.Player.Zoom.Active)
 						m_ShowCrosshair = true;
-					m_Renderer.material.mainTexture = EnemyCrosshair;
+					m_Renderer.material.mainTexture = value;
 				}
 				
 				// exit here
