@@ -187,7 +187,7 @@ public class ResultTrophies : MonoBehaviour
 		{
 			// Particles spawn at the world object the UI element follows, so each element needs a
 			// UIFollowTarget with a target.
-			GameObject gameObject = (GameObject)Object.Instantiate(particles, element.gameObject.GetComponent<UIFollowTarget>().target.transform.position, Quaternion.identity);
+			Object.Instantiate(particles, element.gameObject.GetComponent<UIFollowTarget>().target.transform.position, Quaternion.identity);
 			whoosh2.Play();
 		}
 		j++;
@@ -201,7 +201,7 @@ public class ResultTrophies : MonoBehaviour
 		if (GameController.result == 0)
 		{
 			Debug.Log("want to show gray particles and lost");
-			GameObject gameObject = (GameObject)Object.Instantiate(particlesGray, element.gameObject.GetComponent<UIFollowTarget>().target.transform.position, Quaternion.identity);
+			Object.Instantiate(particlesGray, element.gameObject.GetComponent<UIFollowTarget>().target.transform.position, Quaternion.identity);
 			whoosh3.Play();
 		}
 		j++;
