@@ -39,7 +39,7 @@ public class ResultScreenController : MonoBehaviour
 		killedNames = new string[8];
 		killedNumbers = new string[8];
 		StartCoroutine(ResultAnim());
-		int num = 0;
+		int counter = 0;
 		// Non-zero counts are packed to the front in index order. Index 6 has no name, so its
 		// count shows with a blank name. More than eight non-zero entries would overrun the
 		// arrays.
@@ -49,34 +49,34 @@ public class ResultScreenController : MonoBehaviour
 			{
 				if (i == 0)
 				{
-					killedNames[num] = "Triceratops";
+					killedNames[counter] = "Triceratops";
 				}
 				if (i == 1)
 				{
-					killedNames[num] = "Parasaurs";
+					killedNames[counter] = "Parasaurs";
 				}
 				if (i == 2)
 				{
-					killedNames[num] = "Spinosaur";
+					killedNames[counter] = "Spinosaur";
 				}
 				if (i == 3)
 				{
-					killedNames[num] = "Pterodactyls";
+					killedNames[counter] = "Pterodactyls";
 				}
 				if (i == 4)
 				{
-					killedNames[num] = "Velociraptors";
+					killedNames[counter] = "Velociraptors";
 				}
 				if (i == 5)
 				{
-					killedNames[num] = "T-Rex";
+					killedNames[counter] = "T-Rex";
 				}
 				if (i == 7)
 				{
-					killedNames[num] = "Headshots";
+					killedNames[counter] = "Headshots";
 				}
-				killedNumbers[num] = MissionParameters.dinosKilled[i].ToString();
-				num++;
+				killedNumbers[counter] = MissionParameters.dinosKilled[i].ToString();
+				counter++;
 			}
 		}
 		stats.text = killedNumbers[0] + " " + killedNames[0] + "\n" + killedNumbers[1] + " " + killedNames[1] + "\n" + killedNumbers[2] + " " + killedNames[2] + "\n" + killedNumbers[3] + " " + killedNames[3] + "\n" + killedNumbers[4] + " " + killedNames[4] + "\n" + killedNumbers[5] + " " + killedNames[5] + "\n" + killedNumbers[6] + " " + killedNames[6] + "\n" + killedNumbers[7] + " " + killedNames[7] + "\n";

@@ -28,21 +28,21 @@ namespace UnityStandardAssets.Utility
 			{
 				return;
 			}
-			float y = target.eulerAngles.y;
-			float num = target.position.y + height;
-			float y2 = base.transform.eulerAngles.y;
-			float num2 = base.transform.position.y;
+			float wantedRotationAngle = target.eulerAngles.y;
+			float wantedHeight = target.position.y + height;
+			float currentRotationAngle = transform.eulerAngles.y;
+			float currentHeight = transform.position.y;
 			// Heading and height ease towards the target at a rate scaled by deltaTime; with
 			// damping 2 at 50 fps each frame closes 4% of the gap.
-			y2 = Mathf.LerpAngle(y2, y, rotationDamping * Time.deltaTime);
-			num2 = Mathf.Lerp(num2, num, heightDamping * Time.deltaTime);
-			Quaternion quaternion = Quaternion.Euler(0f, y2, 0f);
-			base.transform.position = target.position;
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+			currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+			Quaternion currentRotation = Quaternion.Euler(0f, currentRotationAngle, 0f);
+			transform.position = target.position;
 			// Puts the camera distance units behind the target along the damped heading, keeping
 			// only the smoothed height.
-			base.transform.position -= quaternion * Vector3.forward * distance;
-			base.transform.position = new Vector3(base.transform.position.x, num2, base.transform.position.z);
-			base.transform.LookAt(target);
+			transform.position -= currentRotation * Vector3.forward * distance;
+			transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+			transform.LookAt(target);
 		}
 	}
 }
