@@ -9,7 +9,6 @@ namespace UFPS
 	/// </summary>
 	public class UICrossHairOverride : vp_UICrosshair
 	{
-		public UICrossHairOverride() { }
 		#region Unity and vp Methods
 		
 		protected override void Awake()
